@@ -15,8 +15,8 @@ namespace BRADATO
             Console.WriteLine("Preparing application...");
 
             // Sometimes these errant processes would get stuck and the app couldn't be run.
-            Process[] localByName = Process.GetProcesses();
-            foreach (var p in localByName)
+            Process[] runningProcesses = Process.GetProcesses();
+            foreach (var p in runningProcesses)
             {
                 if (p.ProcessName.Contains("Product Portfolio"))
                     p.Kill();
